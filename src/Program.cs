@@ -12,6 +12,8 @@ namespace IEEE1888サーバデータ取得
 
 			#region ソフト起動時の初期化処理
 
+			// shift_jis を使えるようにする
+			System.Text.Encoding.RegisterProvider( System.Text.CodePagesEncodingProvider.Instance );
 
 			Timer t = new Timer();
 			// Elapsed runs on a thread-pool thread, so a slow server reply can overlap the next
@@ -29,8 +31,7 @@ namespace IEEE1888サーバデータ取得
 			#region ログファイルの生成
 
 			System.IO.StreamWriter sw = null;
-			// The data_log folder must already exist under the working directory, or this throws
-			// and the program stops before polling starts.
+			System.IO.Directory.CreateDirectory( dir + "/data_log" );
 			sw = new System.IO.StreamWriter( Constants.AbsLogPath, true, System.Text.Encoding.GetEncoding( "shift_jis" ) );
 			sw.Write( "IEEE1888ServerData");
 			sw.Write( " " );
@@ -166,6 +167,7 @@ namespace IEEE1888サーバデータ取得
 					string opfile = dir + Constants.SaveFileName;
 
 					sw = new System.IO.StreamWriter( Constants.AbsLogPath, true, System.Text.Encoding.GetEncoding( "shift_jis" ) );
+					System.IO.Directory.CreateDirectory( dir + "/server_data" );
 					// Overwritten on every tick so this file holds only the latest readings, while
 					// the log at AbsLogPath is appended.
 					sw2 = new System.IO.StreamWriter( opfile, false, System.Text.Encoding.GetEncoding( "shift_jis" ) );
