@@ -16,9 +16,9 @@ namespace IEEE1888サーバデータ取得
 			System.Text.Encoding.RegisterProvider( System.Text.CodePagesEncodingProvider.Instance );
 
 			Timer t = new Timer();
-			// Elapsed runs on a thread-pool thread, so a slow server reply can overlap the next
-			// tick and both would open the same files.
-			t.Elapsed += new ElapsedEventHandler( MyClock );
+			// Elapsed runs on a thread-pool thread; the lock makes a tick that comes during a slow
+			// server reply wait, so only one tick at a time opens the files.
+			t.Elapsed += new ElapsedEventHandler( ( s, e ) => { lock ( t ) MyClock( s, e ); } );
 			t.Interval = Constants.constServerReadInterval;
 			t.AutoReset = true;
 
@@ -125,6 +125,7 @@ namespace IEEE1888サーバデータ取得
 					);
 			// リクエストエンベロープを渡してレスポンスエンベロープを受け取る。
 			fiapStorageService.query( ref env );
+			fiapStorageService.Close();
             #endregion
 
             #region 受信した値の表示
@@ -176,20 +177,25 @@ namespace IEEE1888サーバデータ取得
 					// with the pair index selecting ElementName. This relies on the server
 					// returning points in query key order, temperature then humidity; an odd
 					// trailing point is skipped.
+					// 途中で例外が出てもファイルを閉じる
+					using ( sw )
+					using ( sw2 )
 					for ( int j = 0 ; p != null && j < p.Length / 2 ; j++ )
 					{
 						// id
 						string id_1 = p[2 * j].id;
 						// データ部分（先頭の値を使用）
 						value[] val_1 = p[2 * j].value;
-						// Only the first value is used. A point with a null or empty value array
-						// throws here and aborts the whole tick, leaving both files half-written.
+						// Only the first value is used. A pair with a point that has no value yet
+						// is skipped.
+						if ( val_1 == null || val_1.Length == 0 ) continue;
 						DateTime time_1 = val_1[0].time;
 						string data_1 = val_1[0].Value;
 
 						string id_2 = p[2 * j + 1].id;
 						// データ部分（先頭の値を使用）
 						value[] val_2 = p[2 * j + 1].value;
+						if ( val_2 == null || val_2.Length == 0 ) continue;
 						DateTime time_2 = val_2[0].time;
 						string data_2 = val_2[0].Value;
 
@@ -215,8 +221,6 @@ namespace IEEE1888サーバデータ取得
 						sw.Write( "\r\n" );
 
 					}
-					sw.Close();
-					sw2.Close();
 
 					#endregion
 

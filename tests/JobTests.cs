@@ -70,6 +70,18 @@ public class JobTests
 	}
 
 	[Fact]
+	public void PairWithoutReadingIsSkipped()
+	{
+		var stored = new body { point = new[] {
+			Point( Temp01, (Newer, "21.5") ), Point( RH01, (Newer, "45.2") ), Point( Temp02, (Newer, "19.8") ), Point( RH02 ) } };
+		var (dir, _) = Run( stored, ( d, c ) => Directory.Exists( Path.Combine( d, "data_log" ) ) && Log( d ).Length >= 3 );
+
+		string row = "AM2302_01," + Newer + ",21.5,45.2";
+		Assert.Equal( new[] { row, row }, Log( dir ).Skip( 1 ).Take( 2 ) );
+		Assert.Equal( new[] { row }, File.ReadAllLines( Path.Combine( dir, "server_data", "server_data.txt" ) ) );
+	}
+
+	[Fact]
 	public void ErrorAnswerIsPrintedAndNothingWritten()
 	{
 		var (dir, console) = Run( null, ( d, c ) => c.Contains( "ERROR:" ) );
