@@ -24,8 +24,7 @@ namespace IEEE1888サーバデータ取得
 
 			string dir = System.IO.Directory.GetCurrentDirectory();
 			string timestamp = DateTime.Now.ToString( "yyyyMMddHHmmss" );
-			string AbsLog = dir + "/data_log/" + timestamp + ".txt";
-			Constants.AbsLogPath = AbsLog;
+			Constants.AbsLogPath = dir + "/data_log/" + timestamp + ".txt";
 
 
 			#region ログファイルの生成
