@@ -135,7 +135,6 @@ namespace IEEE1888サーバデータ取得
 				body b = env.body;
 				if ( h != null )
 				{
-					bool success = h.OK;
 					// An error header ends the tick without writing anything, so the files keep
 					// the previous readings.
 					if ( h.error != null )

@@ -72,11 +72,6 @@ namespace IEEE1888サーバデータ取得.IEEE1888
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://gutp.jp/fiap/2009/11/")]
     public partial class OK
     {
-        // <OK/> の有無を bool として読む
-        public static implicit operator bool(OK ok)
-        {
-            return ok != null;
-        }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.8018")]
